@@ -95,7 +95,7 @@ public class MainGameUI : BaseUI
                 {
                     // The coroutine's first step runs at once, while the chip still exists.
                     TimeManager.Instance.StartCoroutine(LineUpManager.Instance.AddParticleForChip(trans.GetChild(j), LineUpManager.Instance.destroyParticle));
-                    Destroy(trans.GetChild(j).gameObject);
+                    GameObject.Destroy(trans.GetChild(j).gameObject);
                 }
             }
         }

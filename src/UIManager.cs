@@ -271,7 +271,7 @@ public static class UIManager
             return;
         }
         BaseUI uiData = m_currentPageNodes[m_currentPageNodes.Count - 1];
-        switch (uiData.guiTyop)
+        switch (uiData.type)
         {
             case UIType.Fixed:
                 break;

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using GameHost;
+using UnityEngine;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A fresh start of the game for one job test: fresh scenes and stand-in, the screens' static
+    /// events cleared, and what the game prints captured. Commands are the host's own.
+    /// </summary>
+    public sealed class Session
+    {
+        readonly StringWriter output = new StringWriter();
+
+        public Session(bool fps = false, bool keepPrefs = false, int seed = 7)
+        {
+            if (GameObject.Find("FixedRoot") != null) DropScreens();
+            StandIn.Reset();
+            foreach (var type in new[] { typeof(MainGameUI), typeof(PauseUI), typeof(GameOverUI) })
+                foreach (var f in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public))
+                    if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
+            GameLayer._nextLayerControl = 0;
+            if (!keepPrefs) PlayerPrefs.DeleteAll();
+            UnityEngine.Random.InitState(seed);
+            Console.SetOut(output);
+            Host.Start(fps);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static void DropScreens() => UIManager.DestroyAll();
+
+        /// <summary>Runs the commands and returns what they printed.</summary>
+        public string Run(params string[] commands)
+        {
+            int start = output.GetStringBuilder().Length;
+            foreach (var c in commands) Host.Execute(c);
+            return output.ToString().Substring(start);
+        }
+
+        /// <summary>From the start to the mode layer.</summary>
+        public static Session AtModes(bool keepPrefs = false)
+        {
+            var s = new Session(keepPrefs: keepPrefs);
+            s.Run("wait 3", "click btnPlay", "wait 1.2");
+            return s;
+        }
+    }
+}
