@@ -176,8 +176,8 @@ namespace UnityEngine
         }
 
         static Type FindType(string name) =>
-            AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
-                .First(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
+            typeof(Object).Assembly.GetType("UnityEngine." + name) ?? typeof(Object).Assembly.GetType("UnityEngine.UI." + name) ??
+            AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).First(t => t != null);
 
         static object Convert(JsonElement v, Type type)
         {

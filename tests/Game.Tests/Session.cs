@@ -31,6 +31,9 @@ namespace Game.Tests
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void DropScreens() => UIManager.DestroyAll();
 
+        /// <summary>All that the game printed since its start.</summary>
+        public string All => output.ToString();
+
         /// <summary>Runs the commands and returns what they printed.</summary>
         public string Run(params string[] commands)
         {
