@@ -63,7 +63,7 @@ public class GameOverUI : BaseUI
         // score.
         if (currentScore >= totalScore)
         {
-            PluginMgr.Instance.UploadScore("YOUR_LEADERBOARD_ID", currentScore);
+            PluginMgr.Instance.UploadScore(PluginCode.MS_LEADERBOARD_LINEUP, currentScore);
             txBestTitle.gameObject.SetActive(false);
             txBest.gameObject.SetActive(false);
             txRecord.gameObject.SetActive(true);

@@ -83,6 +83,7 @@ public class LineUpManager : MonoBehaviour
     {
         // The screen is shown before init because init reads allUIDatas["MainGameUI"], which
         // exists only after the first Show.
+        currentScore = 0;
         UIManager.Show("MainGameUI");
         //不需要在初始化一次
         if (needInit)

@@ -121,6 +121,7 @@ public class PauseUI : BaseUI
         {
             exitBtnOnclick.Invoke();
         }
+        isPause = false;
         base.Hide();
     }
 
