@@ -219,6 +219,6 @@ public class PluginMgr : XMonoSingleton<PluginMgr>
 
     public string InvokeMeta(int type, string msg = "")
     {
-        return string.Empty;
+        return MetaUnity.invokeMeta(type, msg);
     }
 }
