@@ -53,9 +53,9 @@ namespace Game.Tests
             var s = new Session();
             var g = new GameObject("world").AddComponent<XGame>();
             g.EventGamePause();
-            string printed = s.Run("wait 0.1");
             g.EventGameOver();
             Assert.Equal((XGame.GameStatus.Over, 1f), (g._gameStatus, Time.timeScale));
+            Assert.EndsWith("bridge: 276 event_overgame\n", s.All);
         }
 
         [Fact]
