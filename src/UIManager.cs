@@ -103,6 +103,7 @@ public static class UIManager
             }
             //3.把动态克隆的预制体存入到集合中
             m_allUIDatas.Add(name, ui);          
+            ui.name = name;
         }
         else{
             //如果有该界面数据
