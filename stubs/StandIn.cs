@@ -231,7 +231,7 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (f.IsInitOnly || f.IsNotSerialized) continue;
+                    if (f.IsInitOnly) continue;
                     object v = f.GetValue(src);
                     if (v is Events.UnityEventBase) v = Activator.CreateInstance(v.GetType());
                     else if (v is Object o && map.TryGetValue(o, out var mapped)) v = mapped;

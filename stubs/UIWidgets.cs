@@ -119,9 +119,9 @@ namespace UIWidgets
     public class TreeView : MonoBehaviour
     {
         public ObservableList<TreeNode<TreeViewItem>> Nodes;
-        public bool Started { get; private set; }
 
-        public virtual void Start() { Started = true; }
+        /// <summary>Sets the view up; the stand-in draws nothing, so there is nothing to set up.</summary>
+        public virtual void Start() { }
 
         /// <summary>The names of the nodes shown: every node, with those under an expanded node, indented.</summary>
         public List<string> Shown() => Nodes.Flatten(0).ToList();
