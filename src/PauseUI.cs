@@ -54,7 +54,7 @@ public class PauseUI : BaseUI
 
     public override void Active()
     {
-        // isPause is cleared only when OnHide finishes, so calls made during the close animation
+        // isPause is cleared only when OnHide or OnExit finishes, so calls made during the close animation
         // are ignored too.
         if (isPause)
         {

@@ -33,7 +33,7 @@ namespace UnityEngine
             foreach (var go in roots.ToArray()) DestroyNow(go);
             roots.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear(); labels.Clear();
             pendingScene = -1; pendingPress = null;
-            Time.timeScale = 1; Time.time = 0; Time.unscaledTime = 0; Time.frameCount = 0;
+            Time.timeScale = 1; Time.time = 0; Time.frameCount = 0;
             Input.mousePosition = Vector3.zero; Input.mouseUp = Input.escapeDown = false;
         }
 
@@ -51,7 +51,6 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += Time.unscaledDeltaTime;
             if (pendingPress.HasValue) Press(pendingPress.Value);
             pendingPress = null;
 

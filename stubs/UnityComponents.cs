@@ -142,8 +142,6 @@ namespace UnityEngine
             return prefab;
         }
 
-        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-
         public static void UnloadUnusedAssets() { }
 
         // A node: {"name", "active", "pos":[x,y], "size":[w,h], "scale":[x,y], "c":[type or {"type", field: value}], "children":[node]}

@@ -125,7 +125,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent { get => parentTransform; set => SetParent(value); }
+        public Transform parent => parentTransform;
         public Transform root => parentTransform == null ? this : parentTransform.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
@@ -243,8 +243,6 @@ namespace UnityEngine
             if (StandIn.Step(co)) StandIn.coroutines.Add(co);
             return co;
         }
-
-        public void StopAllCoroutines() => StandIn.coroutines.RemoveAll(c => c.owner == this);
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
