@@ -4,7 +4,7 @@ using XFramework;
 /// <summary>
 /// The world of the RBG "occupy" mode; GameRBGLayer holds it.
 /// </summary>
-public class RBGMgr : XGame
+public class RBGMgr : ModeGame
 {
     private static RBGMgr _instance;
 
@@ -15,6 +15,8 @@ public class RBGMgr : XGame
 
     //是否可以发射
     public bool _isReadyToShoot;
+
+    protected override GameLayer Layer { get { return XMonoSingleton<LayerMgr>.Instance._gameRBGLayer; } }
 
     void Awake()
     {
@@ -30,24 +32,5 @@ public class RBGMgr : XGame
         {
             _isReadyToShoot = true;
         }
-    }
-
-    public override void EventGameRestart()
-    {
-        base.EventGameRestart();
-        EventGameStart();
-    }
-
-    public override void EventJumpMenu()
-    {
-        base.EventJumpMenu();
-        GameLayer._nextLayerControl = 1;
-        XMonoSingleton<LayerMgr>.Instance._gameRBGLayer.EventCloseLayer(false);
-    }
-
-    public override void EventGameOver()
-    {
-        base.EventGameOver();
-        XMonoSingleton<LayerMgr>.Instance._gameRBGLayer.EventCloseLayer(false);
     }
 }

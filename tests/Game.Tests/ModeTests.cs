@@ -105,6 +105,10 @@ namespace Game.Tests
             Assert.Equal((true, 0, 1f), (world.IsInPlaying, world._currentScore, Time.timeScale));
 
             Assert.Contains("layers: ModeLayer\n", s.Run("click btnPause", "wait 0.6", "click btnMenu", "wait 1.6", "show"));
+
+            s.Run($"click {Modes[mode].button}", "wait 1.2");
+            world.EventGameOver();
+            Assert.Contains("layers: OverLayer\n", s.Run("wait 1.1", "show"));
         }
 
         [Fact]
