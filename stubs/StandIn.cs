@@ -104,10 +104,6 @@ namespace UnityEngine
         internal static IEnumerable<Component> FindAll(Type type) =>
             Live().Where(c => type.IsInstanceOfType(c) && !c.destroyed);
 
-        /// <summary>Every live object of a type, inactive ones and loaded assets included.</summary>
-        public static T[] FindObjectsOfTypeAll<T>() =>
-            roots.Concat(assets.Values).ToArray().SelectMany(Walk).SelectMany(g => g.components).OfType<T>().ToArray();
-
         static void Press(Vector2 point)
         {
             var hit = roots.ToArray().SelectMany(Walk)

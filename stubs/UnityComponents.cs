@@ -144,6 +144,10 @@ namespace UnityEngine
 
         public static void UnloadUnusedAssets() { }
 
+        /// <summary>Every live object of a type, inactive ones and loaded assets included.</summary>
+        public static T[] FindObjectsOfTypeAll<T>() =>
+            StandIn.roots.Concat(StandIn.assets.Values).ToArray().SelectMany(StandIn.Walk).SelectMany(g => g.components).OfType<T>().ToArray();
+
         // A node: {"name", "active", "pos":[x,y], "size":[w,h], "scale":[x,y], "c":[type or {"type", field: value}], "children":[node]}
         static GameObject Build(JsonElement node, Transform parent)
         {

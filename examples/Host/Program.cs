@@ -76,7 +76,7 @@ namespace GameHost
         /// the frame's OnGUI labels, and the 1010 board with its tray while it is open.</summary>
         public static string Show()
         {
-            var all = StandIn.FindObjectsOfTypeAll<Component>().Where(c => c.gameObject.activeInHierarchy).ToList();
+            var all = Resources.FindObjectsOfTypeAll<Component>().Where(c => c.gameObject.activeInHierarchy).ToList();
             var sb = new StringBuilder();
             sb.AppendLine("layers: " + string.Join(" ", all.OfType<XLayer>().Select(l => l.name)));
             var screens = all.OfType<RectTransform>().Where(t => t.parent != null && (t.parent.name == "FixedRoot" || t.parent.name == "NormalRoot"));

@@ -108,7 +108,7 @@ namespace Game.Tests
 
             s.Run("wait 0.5");
             Assert.DoesNotContain(Object.FindObjectsOfType<Image>(), i => i.name == "chip");
-            var bursts = StandIn.FindObjectsOfTypeAll<ParticleSystem>().Where(p => p.name == "destroyParticle(Clone)").ToList();
+            var bursts = Resources.FindObjectsOfTypeAll<ParticleSystem>().Where(p => p.name == "destroyParticle(Clone)").ToList();
             Assert.Equal((10, 9), (bursts.Count, bursts.Count(p => p.color.Equals(color))));
 
             Assert.Contains("txBest1010: 10\n", Session.AtModes(keepPrefs: true).Run("show"));

@@ -206,7 +206,7 @@ namespace Game.Tests
             Assert.Equal(record, show.Contains("txRecord: NEW RECORD\n"));
             Assert.Equal(!record, show.Contains("txBestScore: " + best + "\n"));
             Assert.Equal(record, s.All.Contains("sound: cheer"));
-            Assert.Equal(record ? 1 : 0, StandIn.FindObjectsOfTypeAll<ParticleSystem>().Length - 2);
+            Assert.Equal(record ? 1 : 0, Resources.FindObjectsOfTypeAll<ParticleSystem>().Length - 2);
         }
 
         [Theory]

@@ -43,7 +43,7 @@ namespace Game.Tests
             UIManager.Show("GameOverUI");
             Assert.Same(ui, UIManager.allUIDatas["GameOverUI"]);
             Assert.Single(UIManager.currentPageNodes);
-            Assert.Single(StandIn.FindObjectsOfTypeAll<Transform>(), t => t.name == "GameOverUI" && t.parent == root);
+            Assert.Single(Resources.FindObjectsOfTypeAll<Transform>(), t => t.name == "GameOverUI" && t.parent == root);
         }
 
         [Theory]
