@@ -187,7 +187,7 @@ namespace UnityEngine
         }
 
         /// <summary>Copies an object tree with its components, as Instantiate does. Serialized fields
-        /// (public or [SerializeField]) are copied; references into the copied tree point at the copies,
+        /// (public or [SerializeField], the transforms' position, scale and size among them) are copied; references into the copied tree point at the copies,
         /// and each UnityEvent is a new, empty one.</summary>
         internal static Dictionary<Object, Object> CloneRoot(GameObject original)
         {
@@ -205,9 +205,6 @@ namespace UnityEngine
             var go = new GameObject(src.name, src.transform is RectTransform, false) { active = src.active };
             map[src] = go;
             map[src.transform] = go.transform;
-            go.transform.localPosition = src.transform.localPosition;
-            go.transform.localScale = src.transform.localScale;
-            if (src.transform is RectTransform r) ((RectTransform)go.transform).sizeDelta = r.sizeDelta;
             if (parent != null) { go.transform.parentTransform = parent; parent.children.Add(go.transform); }
             foreach (var c in src.components.Where(c => !(c is Transform)))
             {

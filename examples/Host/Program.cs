@@ -89,8 +89,9 @@ namespace GameHost
             {
                 for (int r = 0; r < 10; r++)
                     sb.AppendLine(new string(Enumerable.Range(0, 10).Select(c => grid.transform.Find("Image" + r + c).childCount > 0 ? '#' : '.').ToArray()));
-                sb.AppendLine("tray: " + string.Join(" ", Enumerable.Range(0, 3).Select(i =>
-                    GameObject.Find("RaycastImage" + i).transform is Transform slot && slot.childCount > 0 ? slot.GetChild(0).name : "-")));
+                sb.AppendLine("tray: " + string.Join(" ", Enumerable.Range(0, 3)
+                    .Select(i => GameObject.Find("RaycastImage" + i).transform)
+                    .Select(slot => slot.childCount > 0 ? slot.GetChild(0).name : "-")));
             }
             return sb.ToString();
         }
