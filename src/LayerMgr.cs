@@ -99,6 +99,7 @@ public class LayerMgr : XFramework.XMonoSingleton<LayerMgr>
         if (_reliveLayer != null) _reliveLayer.InitSize();
         if (_rateLayer != null) _rateLayer.InitSize();
         if (_modeLayer != null) _modeLayer.InitSize();
+        if (_gameRBGLayer != null) _gameRBGLayer.InitSize();
         if (_gameCatchCupLayer != null) _gameCatchCupLayer.InitSize();
 
         // With no splash layer in this scene, the home layer is opened straight away, because no

@@ -44,7 +44,7 @@ public class LineUpManager : MonoBehaviour
 
     /// <summary>
     /// Handlers attach to static events on the screen classes, so they fire whichever screen
-    /// instance raises them; every Awake adds one more subscription.
+    /// instance raises them; OnDestroy takes them off again.
     /// </summary>
     void Awake()
     {
@@ -66,6 +66,25 @@ public class LineUpManager : MonoBehaviour
         GameOverUI.rankBtnOnclick += GoRankBtnOnclick;
         GameOverUI.rateBtnOnclick += GoRateBtnOnclick;
         GameOverUI.onActive += GoOnActive;
+    }
+
+    void OnDestroy()
+    {
+        MainGameUI.itemOnDown -= OnItemOnDown;
+        MainGameUI.createItems -= CreateBottomItems;
+        MainGameUI.timeOutBtnOnclick -= TimeOutBtnOnclick;
+
+        PauseUI.goOnBtnOnclick -= GoOnBtnOnclick;
+        PauseUI.rePlayBtnOnlick -= RePlayBtnOnclick;
+        PauseUI.exitBtnOnclick -= ExitBtnOnclick;
+        PauseUI.soundBtnOnclick -= SoundBtnOnclick;
+
+        GameOverUI.playBtnOnclick -= GoPlayBtnOnclick;
+        GameOverUI.soundBtnOnclick -= GoSoundBtnOnclick;
+        GameOverUI.backBtnOnclick -= GoBackBtnOnclick;
+        GameOverUI.rankBtnOnclick -= GoRankBtnOnclick;
+        GameOverUI.rateBtnOnclick -= GoRateBtnOnclick;
+        GameOverUI.onActive -= GoOnActive;
     }
 
     void Start()
@@ -173,9 +192,14 @@ public class LineUpManager : MonoBehaviour
             PutDownInGrid(childs[i], GridOfChip(childs[i]));
         }
         // Destroy is deferred to the end of the frame, so childCount stays fixed and the loop
-        // reaches every child, including the emptied piece.
+        // reaches every child, including the emptied piece. Chips of the last clear are kept: they
+        // still wait there for their effect, which destroys them.
         for (int i = 0; i < UIManager.GetPopRoot.childCount; i++)
         {
+            if (detectionList.Contains(UIManager.GetPopRoot.GetChild(i)))
+            {
+                continue;
+            }
             GameObject.Destroy(UIManager.GetPopRoot.GetChild(i).gameObject);
         }
         SpeakerMgr.Instance.Play1010Down();

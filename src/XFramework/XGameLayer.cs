@@ -10,7 +10,7 @@ namespace XFramework
     {
         public XGame _gameWorld;
 
-        public virtual void InitSize()
+        public override void InitSize()
         {
             base.InitSize();
             // Base sizing runs before the game world's sizing.
@@ -38,7 +38,7 @@ namespace XFramework
             _gameWorld.EventGameResume();
         }
 
-        public virtual void OnAnimEnterFinish()
+        public override void OnAnimEnterFinish()
         {
             base.OnAnimEnterFinish();
             // Each mode restores a saved game if its own flag is set, and otherwise starts fresh.

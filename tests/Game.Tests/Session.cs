@@ -7,8 +7,9 @@ using UnityEngine;
 namespace Game.Tests
 {
     /// <summary>
-    /// A fresh start of the game for one job test: fresh scenes and stand-in, the screens' static
-    /// events cleared, and what the game prints captured. Commands are the host's own.
+    /// A fresh start of the game for one job test: fresh scenes and stand-in (destroying the old
+    /// LineUpManager takes its handlers off the screens' static events), and what the game prints
+    /// captured. Commands are the host's own.
     /// </summary>
     public sealed class Session
     {
@@ -18,9 +19,6 @@ namespace Game.Tests
         {
             if (GameObject.Find("FixedRoot") != null) DropScreens();
             StandIn.Reset();
-            foreach (var type in new[] { typeof(MainGameUI), typeof(PauseUI), typeof(GameOverUI) })
-                foreach (var f in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public))
-                    if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
             GameLayer._nextLayerControl = 0;
             if (!keepPrefs) PlayerPrefs.DeleteAll();
             UnityEngine.Random.InitState(seed);
