@@ -4,7 +4,7 @@ using XFramework;
 public class BaseUI
 {
     //UI类型
-    public GUIType guiTyop;
+    public GUIType guiType;
     //UI显示类型
     public UIType type;
     //UI模式
@@ -74,14 +74,14 @@ public class BaseUI
         //UGUI
         if (ui.GetComponent<RectTransform>() != null)
         {
-            guiTyop = GUIType.UGUI;
+            guiType = GUIType.UGUI;
             pos = ui.GetComponent<RectTransform>().anchoredPosition;
             size = ui.GetComponent<RectTransform>().sizeDelta;
             scale = ui.GetComponent<RectTransform>().localScale;
         }
         else //NGUI
         {
-            guiTyop = GUIType.NGUI;
+            guiType = GUIType.NGUI;
             pos = ui.transform.localPosition;
             scale = ui.transform.localScale;
         }

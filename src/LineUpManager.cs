@@ -56,7 +56,7 @@ public class LineUpManager : MonoBehaviour
         MainGameUI.timeOutBtnOnclick += TimeOutBtnOnclick;
 
         PauseUI.goOnBtnOnclick += GoOnBtnOnclick;
-        PauseUI.rePlayBtnOnlick += RePlayBtnOnclick;
+        PauseUI.rePlayBtnOnclick += RePlayBtnOnclick;
         PauseUI.exitBtnOnclick += ExitBtnOnclick;
         PauseUI.soundBtnOnclick += SoundBtnOnclick;
 
@@ -75,7 +75,7 @@ public class LineUpManager : MonoBehaviour
         MainGameUI.timeOutBtnOnclick -= TimeOutBtnOnclick;
 
         PauseUI.goOnBtnOnclick -= GoOnBtnOnclick;
-        PauseUI.rePlayBtnOnlick -= RePlayBtnOnclick;
+        PauseUI.rePlayBtnOnclick -= RePlayBtnOnclick;
         PauseUI.exitBtnOnclick -= ExitBtnOnclick;
         PauseUI.soundBtnOnclick -= SoundBtnOnclick;
 
@@ -465,7 +465,7 @@ public class LineUpManager : MonoBehaviour
     /// </summary>
     /// <param name="chip"></param>
     /// <returns></returns>
-    private IEnumerator DetectionShow(Transform chip, ParticleSystem partrcle, float waitTime)
+    private IEnumerator DetectionShow(Transform chip, ParticleSystem particle, float waitTime)
     {
         // Position and colour are read before the wait, so the burst uses the chip's look at the
         // moment it was cleared.
@@ -476,7 +476,7 @@ public class LineUpManager : MonoBehaviour
         // it.
         chip.DOScale(0.5f, 0.1f).onComplete = () =>
         {
-            ParticleSystem go = GameObject.Instantiate(partrcle);
+            ParticleSystem go = GameObject.Instantiate(particle);
             var pm = go.main;
             pm.startColor = new ParticleSystem.MinMaxGradient(chipColor);
             go.transform.position = chipPosition;
@@ -489,7 +489,7 @@ public class LineUpManager : MonoBehaviour
     /// </summary>
     /// <param name="destroyParticle"></param>
     /// <returns></returns>
-    public IEnumerator AddParticleForChip(Transform chip, ParticleSystem partrcle)
+    public IEnumerator AddParticleForChip(Transform chip, ParticleSystem particle)
     {
         // A random delay of 0 to 0.5 s per chip; unlike DetectionShow, this leaves the chip in
         // place.
@@ -497,7 +497,7 @@ public class LineUpManager : MonoBehaviour
         Vector3 chipPosition = chip.position;
         Color chipColor = chip.GetComponent<UnityEngine.UI.Image>().color;
         yield return new WaitForSeconds(waitTime);
-        ParticleSystem go = GameObject.Instantiate(partrcle);
+        ParticleSystem go = GameObject.Instantiate(particle);
         var pm = go.main;
         pm.startColor = new ParticleSystem.MinMaxGradient(chipColor);
         go.transform.position = chipPosition;
@@ -542,9 +542,9 @@ public class LineUpManager : MonoBehaviour
         {
             // The pool is chosen by the current score, and each slot draws its own random prefab
             // from it.
-            string[] arrary = GameData.GetDifficultyByScore(currentScore);//难度
-            int index = UnityEngine.Random.Range(0, arrary.Length);
-            GameObject go = UIManager.InstantiatePrefab(arrary[index]);
+            string[] array = GameData.GetDifficultyByScore(currentScore);//难度
+            int index = UnityEngine.Random.Range(0, array.Length);
+            GameObject go = UIManager.InstantiatePrefab(array[index]);
             go.transform.SetParent(MainGameUI.RaycastImages[i].transform);
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = new Vector3(0.6f, 0.6f, 1);

@@ -40,17 +40,17 @@ public class ModeLayer : XFramework.XLayer
 
         XFramework.XMonoSingleton<PluginMgr>.Instance.HideBanner();
 
-        int val_score = XFramework.XSingleton<RecordMgr>.Instance.ReadIntConfig("score", 0);
-        int val_scoreAdvanced = XFramework.XSingleton<RecordMgr>.Instance.ReadIntConfig("scoreAdvanced", 0);
-        int val_scoreRBG = XFramework.XSingleton<RecordMgr>.Instance.ReadIntConfig("bestScoreRBG", 0);
-        int val_score1010 = XFramework.XSingleton<RecordMgr>.Instance.ReadIntConfig("totalScore1010", 0);
-        int val_CatchCup = XFramework.XSingleton<RecordMgr>.Instance.BestScoreCatchCup;
+        int best = XFramework.XSingleton<RecordMgr>.Instance.ReadIntConfig("score", 0);
+        int bestAdvanced = XFramework.XSingleton<RecordMgr>.Instance.ReadIntConfig("scoreAdvanced", 0);
+        int bestRBG = XFramework.XSingleton<RecordMgr>.Instance.ReadIntConfig("bestScoreRBG", 0);
+        int best1010 = XFramework.XSingleton<RecordMgr>.Instance.ReadIntConfig("totalScore1010", 0);
+        int bestCatchCup = XFramework.XSingleton<RecordMgr>.Instance.BestScoreCatchCup;
 
-        ShowBestScore(_txBest, val_score);
-        ShowBestScore(_txBestAdvanced, val_scoreAdvanced);
-        ShowBestScore(_txBestRBG, val_scoreRBG);
-        ShowBestScore(_txBest1010, val_score1010);
-        ShowBestScore(_txBestCatchCup, val_CatchCup);
+        ShowBestScore(_txBest, best);
+        ShowBestScore(_txBestAdvanced, bestAdvanced);
+        ShowBestScore(_txBestRBG, bestRBG);
+        ShowBestScore(_txBest1010, best1010);
+        ShowBestScore(_txBestCatchCup, bestCatchCup);
     }
 
     private void ShowBestScore(Text text, int score)

@@ -8,7 +8,7 @@ using XFramework;
 public class PauseUI : BaseUI
 {
     public static LineUpManager.FunWithNoPara goOnBtnOnclick;
-    public static LineUpManager.FunWithNoPara rePlayBtnOnlick;
+    public static LineUpManager.FunWithNoPara rePlayBtnOnclick;
     public static LineUpManager.FunWithNoPara exitBtnOnclick;
     public static LineUpManager.FunWithNoPara soundBtnOnclick;
 
@@ -34,7 +34,7 @@ public class PauseUI : BaseUI
         exitBtn = transform.Find("btnMenu").Find("btnResource").GetComponent<Button>();
         exitBtn.onClick.AddListener(ExitBtnOnclick);
         soundBtn = transform.Find("btnSound").Find("btnResource").GetComponent<Button>();
-        soundBtn.onClick.AddListener(SoundBtnOnlick);
+        soundBtn.onClick.AddListener(SoundBtnOnclick);
         animator = transform.GetComponent<Animator>();
     }
 
@@ -99,9 +99,9 @@ public class PauseUI : BaseUI
     private void RePlayBtnOnclick()
     {
         XFramework.XMonoSingleton<SpeakerMgr>.Instance.PlayEffectBtn();
-        if (rePlayBtnOnlick != null)
+        if (rePlayBtnOnclick != null)
         {
-            rePlayBtnOnlick.Invoke();
+            rePlayBtnOnclick.Invoke();
         }
     }
 
@@ -125,7 +125,7 @@ public class PauseUI : BaseUI
         base.Hide();
     }
 
-    private void SoundBtnOnlick()
+    private void SoundBtnOnclick()
     {
         bool isOpen = XFramework.XMonoSingleton<SpeakerMgr>.Instance.IsEffectOpen;
         XFramework.XMonoSingleton<SpeakerMgr>.Instance.IsEffectOpen = !isOpen;

@@ -10,11 +10,11 @@ public class PluginCode
 	/// <summary>
 	/// ma message id start
 	/// </summary>
-    internal const string MA_BANNER_CENNER_TOP = "0";
+    internal const string MA_BANNER_CENTER_TOP = "0";
     /// <summary>
     /// Banner positions are strings "0" and "1", unlike the int MA_ ids below.
     /// </summary>
-    internal const string MA_BANNER_CENNER_BOTTOM = "1";
+    internal const string MA_BANNER_CENTER_BOTTOM = "1";
 
     /// <summary>
     /// Each location value equals its own name. PluginMgr.GetMsg switches on these values, so they

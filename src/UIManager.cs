@@ -168,13 +168,13 @@ public static class UIManager
     public static GameObject InstantiatePrefab(string prefabName)
     {
         // The prefab name also becomes the instance name, without the "(Clone)" suffix.
-        GameObject perfab = ResourcesManager.Instance.GetUIPrefab(prefabName);
-        if (perfab == null)
+        GameObject prefab = ResourcesManager.Instance.GetUIPrefab(prefabName);
+        if (prefab == null)
         {
             Debug.LogError("prefab is null ," + prefabName);
             return null;
         }
-        GameObject go = GameObject.Instantiate(perfab);
+        GameObject go = GameObject.Instantiate(prefab);
         go.name = prefabName;
         return go;
     }

@@ -29,8 +29,8 @@ namespace UIWidgetsSamples
             // The nodes are built once, and later calls keep the same tree.
             if (!_InitDone)
             {
-                var countes = new List<int> { 5, 5, 2 };
-                nodes = TestTreeView.GenerateTreeNodes(countes, "Node ", true);
+                var counts = new List<int> { 5, 5, 2 };
+                nodes = TestTreeView.GenerateTreeNodes(counts, "Node ", true);
 
                 // Start is called directly so Folders is set up before Nodes is assigned, even if
                 // Unity has not yet run it.
