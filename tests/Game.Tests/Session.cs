@@ -17,13 +17,19 @@ namespace Game.Tests
 
         public Session(bool fps = false, bool keepPrefs = false, int seed = 7)
         {
-            if (GameObject.Find("FixedRoot") != null) DropScreens();
-            StandIn.Reset();
+            Clean();
             GameLayer._nextLayerControl = 0;
             if (!keepPrefs) PlayerPrefs.DeleteAll();
             UnityEngine.Random.InitState(seed);
             Console.SetOut(output);
             Host.Start(fps);
+        }
+
+        /// <summary>Drops the last game's screens, then every object, so no stale screen stays listed.</summary>
+        public static void Clean()
+        {
+            if (GameObject.Find("FixedRoot") != null) DropScreens();
+            StandIn.Reset();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

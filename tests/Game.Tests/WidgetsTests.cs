@@ -10,7 +10,7 @@ namespace Game.Tests
 {
     public class WidgetsTests
     {
-        public WidgetsTests() => StandIn.Reset();
+        public WidgetsTests() => Session.Clean();
 
         [Fact]
         public void SliderLabelFollowsTheValueUntilDestroyed()
