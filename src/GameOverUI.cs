@@ -142,7 +142,7 @@ public class GameOverUI : BaseUI
         {
             rankBtnOnclick.Invoke();
         }
-        PluginMgr.Instance.InvokeMeta(260,string.Empty);
+        PluginMgr.Instance.InvokeMeta(PluginCode.MP_SHOWRANK, string.Empty);
     }
 
     private void RateBtnOnclick()
@@ -152,7 +152,7 @@ public class GameOverUI : BaseUI
         {
             rateBtnOnclick.Invoke();
         }
-        PluginMgr.Instance.InvokeMeta(261, string.Empty);
+        PluginMgr.Instance.InvokeMeta(PluginCode.MP_SHOWRATE, string.Empty);
     }
 
     private void BackBtnOnclick()

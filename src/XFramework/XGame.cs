@@ -120,7 +120,7 @@ namespace XFramework
             _gameStatus = GameStatus.Over;
             Time.timeScale = 1;
 
-            PluginMgr.Instance.InvokeMeta(276, "event_overgame");
+            PluginMgr.Instance.InvokeMeta(PluginCode.MP_EVENTCOUNT, "event_overgame");
         }
     }
 }

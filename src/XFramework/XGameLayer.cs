@@ -30,7 +30,7 @@ namespace XFramework
             _gameWorld.EventGamePause();
             XMonoSingleton<LayerMgr>.Instance.PopLayer(LayerType.PauseLayer);
 
-            PluginMgr.Instance.InvokeMeta(276, "event_pausegame");
+            PluginMgr.Instance.InvokeMeta(PluginCode.MP_EVENTCOUNT, "event_pausegame");
         }
 
         public virtual void EventResumeLayer()
