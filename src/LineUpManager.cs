@@ -663,7 +663,6 @@ public class LineUpManager : MonoBehaviour
             cameraCanvas.worldCamera,
             out UIPoint);
 
-        RectTransform lCanvasRT = transform as RectTransform;
         return UIPoint;
     }
 
