@@ -23,21 +23,7 @@ public class RecordMgr : XSingleton<RecordMgr>
     public int BestScoreRBG { get { return ReadIntConfig("bestScoreRBG", 0); } }
     public int BestScoreCatchCup { get { return ReadIntConfig("bestScoreCatchCup", 0); } }
 
-    public bool IsGameContinue
-    {
-        get { return ReadIntConfig("isGameContinue", 0) == 1; }
-        set { WriteIntConfig("isGameContinue", value ? 1 : 0); }
-    }
-
-    public bool IsGameContinueAdvanced
-    {
-        get { return ReadIntConfig("isGameContinueAdvanced", 0) == 1; }
-        set { WriteIntConfig("isGameContinueAdvanced", value ? 1 : 0); }
-    }
-
-    public bool IsGameContinueRBG
-    {
-        get { return ReadIntConfig("isGameContinueRBG", 0) == 1; }
-        set { WriteIntConfig("isGameContinueRBG", value ? 1 : 0); }
-    }
+    public bool IsGameContinue { get { return ReadIntConfig("isGameContinue", 0) == 1; } }
+    public bool IsGameContinueAdvanced { get { return ReadIntConfig("isGameContinueAdvanced", 0) == 1; } }
+    public bool IsGameContinueRBG { get { return ReadIntConfig("isGameContinueRBG", 0) == 1; } }
 }
